@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using MySystem;
-using MyGloEnm;
 
 public class ViewCtrl : MonoBehaviour {
   private GameObject goMng;

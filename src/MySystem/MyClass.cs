@@ -32,6 +32,17 @@ namespace MySystem
             //場所
             tmpMODT.goObj.transform.localPosition = v3Pos;
         }
+        /// <summary>
+        /// Scale (1,1,1) and position (0,0,0), as the four-argument calls pass them.
+        /// </summary>
+        public static void setParrent(ref GameObject goChild, ref GameObject goParrent)
+        {
+            setParrent(ref goChild, ref goParrent, new Vector3(1, 1, 1), new Vector3(0, 0, 0));
+        }
+        public static void setParrent(ref List<MyObjDataType> listMODT, ref GameObject goParrent)
+        {
+            setParrent(ref listMODT, ref goParrent, new Vector3(1, 1, 1), new Vector3(0, 0, 0));
+        }
         public static GameObject setInstantiate(ref GameObject goPrefab)
         {
             return Instantiate(goPrefab) as GameObject;
