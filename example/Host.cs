@@ -74,14 +74,10 @@ public partial class Host
 		return bc != null && bc.enabled && go.activeInHierarchy;
 	}
 
-	// NGUI draws the higher panel in front; in one panel the newer object is in front.
+	// NGUI draws the higher panel in front: a full-screen collider covers the panels below its own.
 	static bool InFront(GameObject goA, GameObject goB)
 	{
-		int iA = Depth(goA), iB = Depth(goB);
-		if (iA != iB) return iA > iB;
-		for (Transform t = goB.transform; t != null; t = t.parent)
-			if (t.gameObject == goA) return false;
-		return Engine.Objects.IndexOf(goA) > Engine.Objects.IndexOf(goB);
+		return Depth(goA) > Depth(goB);
 	}
 
 	static int Depth(GameObject go)
