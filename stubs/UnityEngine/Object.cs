@@ -55,7 +55,18 @@ namespace UnityEngine
 	{
 		internal bool bAwoken, bStarted;
 
+		static System.Collections.Generic.Dictionary<string, MethodInfo> dicMethod = new System.Collections.Generic.Dictionary<string, MethodInfo>();
+
 		internal MethodInfo FindMethod(string strName, object arg, bool bWithArg)
+		{
+			string strKey = GetType().FullName + "|" + strName + "|" + bWithArg + "|" + (arg == null ? "" : arg.GetType().FullName);
+			MethodInfo mi;
+			if (!dicMethod.TryGetValue(strKey, out mi))
+				dicMethod[strKey] = mi = LookUp(strName, arg, bWithArg);
+			return mi;
+		}
+
+		MethodInfo LookUp(string strName, object arg, bool bWithArg)
 		{
 			MethodInfo miNoArg = null;
 			for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
