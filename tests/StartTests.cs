@@ -79,7 +79,8 @@ public class StartTests
 		p.Do("tap Stg3");
 		Assert.Equal(3, Play.Mng<AppMng>().iPPPlayingStgNum);
 		Assert.Contains("PlayingStgNum=3", p.Saved);
-		Assert.Equal("GameScene", Play.Mng<AppMng>().strMoveSceneName);
+		p.Do("wait 2");
+		Assert.NotNull(Play.Main<Stg3>());
 	}
 
 	[Fact]
