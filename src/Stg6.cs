@@ -212,6 +212,8 @@ public class Stg6 : StgBase {
     /// ベランダ移動ボタン
     /// </summary>
     public void ctrlVerandaMove() {
+        // The reload stays on room 5 view 4, whose list setDestroyWaste keeps, so the old wall is freed here.
+        gcView.execListObjDestroy(ref gcGameMng.listObj12);
         if(gcGameMng.iPassageViewNum == 2) {
             // iPassageViewNum switches between 2 and 3 before the view reloads. ctrlChgViewExtend
             // then picks the left or right passage layout for room 5, view 4 from it.
