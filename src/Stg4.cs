@@ -312,7 +312,7 @@ public class Stg4 : StgBase {
 			iElementNum = MyClass.getMODTTargetNum(ref gcGameMng.listObj11, "Plug");
 			gcGameMng.listObj11[iElementNum].uisObj.spriteName = "stg03_bg8_sen2";
 			// StairKeyを持ってなければStairKeyを追加
-			if (gcItem.chkTargetItemGet("StairKey") == false){
+			if (gcItem.chkTargetItemGet("StairKey") == false && bUseStairKey == false){
 				MyClass.addMODT(ref gcGameMng.listObj11, "BathKey", gcGameMng.strPrefabPathCommon + "Stg4/View/Stg4BathKey", true, false, true, false, false);
 				MyClass.setParrent(ref gcGameMng.listObj11, ref gcGameMng.goPanel1, new Vector3(1f, 1f, 1f), new Vector3(0f, 0f, 0f));
 				MyClass.setBm(ref gcGameMng.listObj11, "getItem", EnBtnTarget.MainPanel, new string[]{"StairKey"});
@@ -570,7 +570,7 @@ public class Stg4 : StgBase {
 
 		// Room1V1のView表示をしてて且つRoomKeyアイテムを持ってないとき表示
 		if (gcAppMng.iPPPlayingRoomNum == 1 && gcAppMng.iPPPlayingViewNum == 1){
-			if (gcItem.chkTargetItemGet("RoomKey") == false){
+			if (gcItem.chkTargetItemGet("RoomKey") == false && bUseRoomKey == false){
 				MyClass.addMODT(ref gcGameMng.listObjZm, "ZmRoomKey", gcGameMng.strPrefabPathCommon + "Stg4/Zm/ZmGrooveKey", false, false, false, false, false);
 				MyClass.setParrent(ref gcGameMng.listObjZm, ref gcGameMng.goPanel2, new Vector3(1f, 1f, 1f), new Vector3(0f, 0f, 0f));
 				MyClass.setBm(ref gcGameMng.listObjZm, "getItem", EnBtnTarget.MainPanel, new string[]{"RoomKey"});
