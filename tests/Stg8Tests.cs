@@ -19,7 +19,7 @@ public class Stg8Tests
 	{
 		Play p = Start(strSaved).Do("tap R1V1Groove", "tap Stg8ZmPin", "tap Tap", "tap Center", "tap Right", "tap Right", "tap KeyLock");
 		p.Do(Taps("Up1", 4)).Do(Taps("Up2", 2)).Do(Taps("Down3", 3)).Do(Taps("Up4", 4));
-		p.Do("tap Stg8StairDoorLock", "tap Stg8StairDoorLock", "tap R1V3StairMove", "tap Tap", "wait 2", "tap Tap");
+		p.Do("tap Stg8StairDoorLock", "tap Stg8StairDoorLock", "tap Stg8StairDoorLock", "tap Tap", "wait 2", "tap Tap");
 		Assert.NotNull(Play.Find("Decision(Clone)"));
 		return p;
 	}
