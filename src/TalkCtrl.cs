@@ -183,7 +183,7 @@ public class TalkCtrl : MonoBehaviour {
                                           ( gcGameMng.strPrefabPathCommon
                                             + "Stand/StandChara" + iCharaNum.ToString() );
         MySystem.MyClass.setParrent
-                        ( ref this.goStandChara, ref this.gcGameMng.goPanel3
+                        ( ref this.goStandChara, ref this.gcGameMng.goPanel4
                          , v3Scale, v3Pos );
 
         //タッチを追加
