@@ -16,6 +16,9 @@ public partial class Host
 			"PanelGame5(Header&Footer)", "PanelGame6(ItemIcon)", "PanelGame7(Talk)", "PanelGame8(Etc)" };
 		GameObject[] goArrPanel = new GameObject[8];
 		for (int i = 0; i < 8; i++) goArrPanel[i] = Obj(strArrPanel[i], goMain);
+		TweenPosition twpZm = goArrPanel[1].AddComponent<TweenPosition>();	// Stg5.scFace shakes the zoom panel
+		twpZm.enabled = false;
+		twpZm.to = new Vector3(10, 0, 0);
 		Btn("Title", Obj("Header", goArrPanel[4]), "setMoveScene", EnBtnTarget.Manager, "TopScene");
 		GameObject goFooter = Obj("Footer", goArrPanel[4]);
 		goFooter.tag = "DestroySceneChange";
