@@ -394,7 +394,7 @@ public class TalkCtrl : MonoBehaviour {
             case "TextOnly":
                 // クリア用の最後の文章
                 MySystem.MyClass.setBm
-                            ( ref this.goTalkTap, "ctrlCharaTalkOnlyEnd", EnBtnTarget.MainPanel,
+                            ( ref this.goTalkTap, "ctrlCharaTalkEndOnly", EnBtnTarget.MainPanel,
                                     null, false );
                 // 振動無し
                 this.twpVibration.enabled = false;
