@@ -85,4 +85,16 @@ public class Stg7Tests
 		Assert.NotNull(Play.Find("MemoryGetText(Clone)"));
 		Assert.NotNull(Play.Find("MemoryCard(Clone)"));
 	}
+
+	[Fact]
+	public void TextOnlyRowTapClosesTheTalk()
+	{
+		Play p = Start();
+		// As a NextTextOnlyTap row's button calls it: the text-only talk with its Tap shown.
+		GameObject.FindGameObjectWithTag("MainPanel").SendMessage("ctrlCharaTalkOnlyStart", new[] { "8", "1" });
+		Assert.Equal("stage 7 talk 8", Text("TalkSet"));
+		p.Do("tap Tap");
+		Assert.DoesNotContain("SendMessage ctrlCharaTalkOnlyEnd has no receiver!", p.log);
+		Assert.Null(Play.Find("PanelGame7(Talk)"));
+	}
 }
