@@ -80,7 +80,7 @@ public class StartTests
 		Assert.Equal(3, Play.Mng<AppMng>().iPPPlayingStgNum);
 		Assert.Contains("PlayingStgNum=3", p.Saved);
 		p.Do("wait 2");
-		Assert.NotNull(Play.Main<Stg3>());
+		Assert.NotNull(Play.MainPanel<Stg3>());
 	}
 
 	[Fact]

@@ -5,12 +5,10 @@ using Xunit;
 // GameScene and stage 1, played from the title.
 public class Stg1Tests
 {
-	static string[] Taps(int n) { return Enumerable.Repeat("tap Tap", n).ToArray(); }
-
 	// From the opening to stage 1 with its first talk (7 rows) read.
 	static Play ToStage1(string strSaved = "")
 	{
-		return new Play(strSaved).Do("tap Prologue", "wait 1.2", "tap CharaRool", "wait 2", "tap Start", "wait 2", "wait 3").Do(Taps(7));
+		return new Play(strSaved).Do("tap Prologue", "wait 1.2", "tap CharaRool", "wait 2", "tap Start", "wait 2", "wait 3").Do(Play.Taps("Tap", 7));
 	}
 
 	static string Bg() { return Engine.Objects.Single(go => go.name.StartsWith("Bg") && go.activeInHierarchy).name; }
@@ -18,8 +16,8 @@ public class Stg1Tests
 	[Fact]
 	public void Stage1PlaysToItsClearAndStartsStage2()
 	{
-		Play p = ToStage1().Do("tap Right", "tap Right").Do(Taps(10)).Do("tap Left", "tap R1V2Door", "tap R4V1Door", "tap R4V1InteriorMove", "tap Right")
-			.Do(Taps(15)).Do("tap Left", "tap R5V1PassageMove", "tap Right", "tap Right").Do(Taps(6));
+		Play p = ToStage1().Do("tap Right", "tap Right").Do(Play.Taps("Tap", 10)).Do("tap Left", "tap R1V2Door", "tap R4V1Door", "tap R4V1InteriorMove", "tap Right")
+			.Do(Play.Taps("Tap", 15)).Do("tap Left", "tap R5V1PassageMove", "tap Right", "tap Right").Do(Play.Taps("Tap", 6));
 		Assert.Contains("Play SEOkyou", p.log);
 		p.Do("wait 3");
 		Assert.NotNull(Play.Find("PE1(Clone)"));
@@ -50,7 +48,7 @@ public class Stg1Tests
 		goMain.SendMessage("ctrlZmIn", new[] { "DustChute" });
 		goMain.SendMessage("ctrlZmIn", new[] { "Groove" });
 		goMain.SendMessage("ctrlZmIn", new[] { "Meter" });
-		Assert.Single(Engine.Objects.Where(go => go.name == "R3V1DustChute(Clone)"));
+		Assert.Single(Engine.Objects, go => go.name == "R3V1DustChute(Clone)");
 		Assert.Null(Play.Find("R4V1ZmMeter(Clone)"));
 		p.Do("tap Center", "tap Center");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("ZmObj"));
@@ -66,7 +64,7 @@ public class Stg1Tests
 	public void LockedRoomDoorAnswersWithHeroRows1Then51()
 	{
 		Play p = ToStage1().Do("tap R1V1Door", "tap R4V1Door");
-		Assert.Equal("hero line 1", Play.Find("MyTalkSet(Clone)").transform.FindChild("Vibration").FindChild("TalkContents").FindChild("Text").GetComponent<UILabel>().text);
+		Assert.Equal("hero line 1", Play.Text("MyTalkSet"));
 		p.Do("tap Tap");
 		Assert.Equal("hero line 51", Engine.Objects.Last(go => go.name == "Text" && go.activeInHierarchy).GetComponent<UILabel>().text);
 		p.Do("tap Tap");
@@ -78,7 +76,7 @@ public class Stg1Tests
 	public void HeaderButtonLeavesForTheTitleReleasingTheStage()
 	{
 		Play p = ToStage1();
-		GameMng gcGameMng = Play.Main<GameMng>();
+		GameMng gcGameMng = Play.MainPanel<GameMng>();
 		p.Do("tap Header/Title");
 		Assert.Null(gcGameMng.goPanel1);
 		Assert.Null(gcGameMng.listObj1);

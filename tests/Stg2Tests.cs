@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -6,10 +5,9 @@ using Xunit;
 public class Stg2Tests
 {
 	/// <summary>Stage select → stage 2, title fade, opening talk 1–8, Right to room 1 view 2 and talk 9–16.</summary>
-	static Play AtPassage2(string strSaved = "ClearStgNum=1")
+	static Play AtPassage2(string strSaved = "")
 	{
-		return new Play(strSaved).Do("tap Prologue", "wait 1.2", "tap CharaRool", "wait 2", "tap StageSelect", "wait 2",
-			"tap Stg2", "wait 2", "wait 2.5").Do(Taps(8)).Do("tap Right").Do(Taps(8));
+		return Play.AtStage(2, strSaved).Do(Play.Taps("Tap", 8)).Do("tap Right").Do(Play.Taps("Tap", 8));
 	}
 
 	/// <summary>From room 1 view 2: Right to view 3, the room door, the nameplate and the room key.</summary>
@@ -18,24 +16,14 @@ public class Stg2Tests
 		return p.Do("tap Right", "tap R1V3Door", "tap Nameplate", "tap Stg2RoomKey");
 	}
 
-	static string[] Taps(int n) { return Enumerable.Repeat("tap Tap", n).ToArray(); }
-
-	/// <summary>The shown line of the talk box TalkSet or MyTalkSet.</summary>
-	static string Line(string strSet)
-	{
-		GameObject go = Engine.Objects.First(g => g.activeInHierarchy && g.name == "Text" && g.transform.parent.gameObject.name == "TalkContents"
-			&& g.transform.parent.parent.parent.gameObject.name == strSet + "(Clone)");
-		return go.GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void ClearThroughKeyStickAndStairDoorSavesAndStartsStage3()
 	{
 		Play p = TakeRoomKey(AtPassage2());
 		p.Do("tap MyTalkSet/Tap", "tap IIRoomKey", "tap R4V1Door", "tap R4V1InteriorMove", "tap Stg2Bar", "tap MyTalkSet/Tap",
-			"tap R5V1PassageMove", "tap IIStick", "tap Stg2StairDoor", "tap Stg2StairDoor").Do(Taps(5));
+			"tap R5V1PassageMove", "tap IIStick", "tap Stg2StairDoor", "tap Stg2StairDoor").Do(Play.Taps("Tap", 5));
 		Assert.NotNull(Play.Find("Bg13(Clone)"));
-		Assert.Equal("stage 2 talk 32", Line("TalkSet"));
+		Assert.Equal("stage 2 talk 32", Play.Text("TalkSet"));
 		p.Do("tap Tap", "wait 1.2");
 		Assert.NotNull(Play.Find("GameClear(Clone)"));
 		Assert.Contains("ClearStgNum=2", p.Saved);
@@ -51,17 +39,17 @@ public class Stg2Tests
 		Play p = TakeRoomKey(AtPassage2());
 		Assert.Equal(-246, Play.Find("IIRoomKey(Clone)").transform.localPosition.x);
 		Assert.NotNull(Play.Find("ZmItemRoomKey(Clone)"));
-		Assert.Equal("hero line 3", Line("MyTalkSet"));
+		Assert.Equal("hero line 3", Play.Text("MyTalkSet"));
 		p.Do("tap MyTalkSet/Tap", "tap R4V1Meter", "tap Stg2ZmMterBall");
 		Assert.Equal(-124, Play.Find("IIBall(Clone)").transform.localPosition.x);
 		Assert.NotNull(Play.Find("ZmItemBall(Clone)"));
-		Assert.Equal("hero line 9", Line("MyTalkSet"));
+		Assert.Equal("hero line 9", Play.Text("MyTalkSet"));
 		p.Do("tap MyTalkSet/Tap", "tap Center", "tap IIRoomKey");
 		Assert.Equal(-246, Play.Find("IIChoiceBg(Clone)").transform.localPosition.x);
 		Assert.Null(Play.Find("ZmItemRoomKey(Clone)"));
 		p.Do("tap IIRoomKey");
 		Assert.NotNull(Play.Find("ZmItemRoomKey(Clone)"));
-		Assert.Equal("hero line 3", Line("MyTalkSet"));
+		Assert.Equal("hero line 3", Play.Text("MyTalkSet"));
 		p.Do("tap MyTalkSet/Tap");
 		Assert.Null(Play.Find("IIChoiceBg(Clone)"));
 		Assert.Null(Play.Find("ZmItemRoomKey(Clone)"));
@@ -70,7 +58,7 @@ public class Stg2Tests
 		p.Do("tap R4V1InteriorMove", "tap Stg2Bar");
 		Assert.Equal(-246, Play.Find("IIStick(Clone)").transform.localPosition.x);
 		Assert.NotNull(Play.Find("ZmItemBar(Clone)"));
-		Assert.Equal("hero line 7", Line("MyTalkSet"));
+		Assert.Equal("hero line 7", Play.Text("MyTalkSet"));
 	}
 
 	[Fact]
@@ -94,12 +82,12 @@ public class Stg2Tests
 	[Fact]
 	public void AyanaStandAfterTalk17StartsTalk21Once()
 	{
-		Play p = AtPassage2().Do("tap Right", "tap Stg2StairDoor").Do(Taps(4)).Do("tap Left");
+		Play p = AtPassage2().Do("tap Right", "tap Stg2StairDoor").Do(Play.Taps("Tap", 4)).Do("tap Left");
 		Assert.NotNull(Play.Find("StandChara4(Clone)"));
 		p.Do("tap StandChara4", "wait 0.7");
 		Assert.Null(Play.Find("StandChara4(Clone)"));
-		Assert.Equal("stage 2 talk 21", Line("TalkSet"));
-		p.Do(Taps(6)).Do("tap Right", "tap Left");
+		Assert.Equal("stage 2 talk 21", Play.Text("TalkSet"));
+		p.Do(Play.Taps("Tap", 6)).Do("tap Right", "tap Left");
 		Assert.Null(Play.Find("StandChara4(Clone)"));
 		Assert.Null(Play.Find("TalkSet(Clone)"));
 	}
@@ -107,7 +95,7 @@ public class Stg2Tests
 	[Fact]
 	public void MemoryCard1InGrooveAfterNormalEndSavesGalleryAndIconReopensIt()
 	{
-		Play p = AtPassage2("ClearStgNum=1;NormalEnd=1").Do("tap R1V2Groove", "tap Stg2MemoryCard");
+		Play p = AtPassage2("NormalEnd=1").Do("tap R1V2Groove", "tap Stg2MemoryCard");
 		Assert.Contains("GalleryState=1,0,0,0,0,0,0", p.Saved);
 		Assert.NotNull(Play.Find("ZmItemMemoryCard(Clone)"));
 		p.Do("tap MyTalkSet/Tap");
@@ -115,6 +103,6 @@ public class Stg2Tests
 		Assert.Null(Play.Find("ZmItemMemoryCard(Clone)"));
 		p.Do("tap MemoryCard");
 		Assert.NotNull(Play.Find("ZmItemMemoryCard(Clone)"));
-		Assert.Equal("hero line 5", Line("MyTalkSet"));
+		Assert.Equal("hero line 5", Play.Text("MyTalkSet"));
 	}
 }

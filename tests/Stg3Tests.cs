@@ -5,22 +5,11 @@ using Xunit;
 // Stage 3 played through the host: the clear, the happy end and memory card 2.
 public class Stg3Tests
 {
-	static Play AtStage3(string strSaved)
-	{
-		return new Play("ClearStgNum=2;" + strSaved).Do("tap Prologue", "wait 1.2", "tap CharaRool", "wait 2",
-			"tap StageSelect", "wait 2", "tap Stg3", "wait 2", "wait 2.5");
-	}
-
-	static bool Shown(string strText)
-	{
-		return Engine.Objects.Any(go => go.activeInHierarchy && go.GetComponent<UILabel>() != null && go.GetComponent<UILabel>().text == strText);
-	}
-
 	/// <summary>RoomKey, Hammer and Spanner, the stair lock opened, talk 5 upstairs, the scream and
 	/// talk 11, then into the apartment 2 bathroom where the body lies (before its cut-in).</summary>
 	static Play ToBody(string strSaved)
 	{
-		Play p = AtStage3(strSaved).Do(
+		Play p = Play.AtStage(3, strSaved).Do(
 			"tap Right", "tap R2V2Door", "tap R4V1Meter", "tap Stg3ZmRoomKey", "tap Tap", "tap Center",
 			"tap IIRoomKey", "tap R4V1Door", "tap R4V1InteriorMove", "tap Right",
 			"tap R5V2Veranda", "tap Stg3Hammer", "tap Tap", "tap Center", "tap Left", "tap R5V1PassageMove",
@@ -29,9 +18,9 @@ public class Stg3Tests
 			"tap IISpanner", "tap KeyLock", "tap IIHammer",
 			"tap Stg3SetSpanner", "wait 1", "tap Stg3SetSpanner", "wait 1", "tap Stg3SetSpanner", "tap Tap",
 			"tap R2StairDoorLock", "tap R2StairDoorLock", "tap R2StairDoorLock");
-		Assert.True(Shown("stage 3 talk 5"));
+		Assert.True(Play.Shown("stage 3 talk 5"));
 		p.Do("tap Tap", "tap Tap", "tap Tap", "tap Tap", "tap Tap", "tap Tap", "tap Center", "wait 1.1");
-		Assert.True(Shown("stage 3 talk 11"));
+		Assert.True(Play.Shown("stage 3 talk 11"));
 		return p.Do("tap Tap", "tap Left", "tap R2V2Door", "tap R4V1Door", "tap R4V1InteriorMove", "tap Left");
 	}
 
@@ -45,16 +34,16 @@ public class Stg3Tests
 		Assert.NotNull(Play.Find("Stg3DeadCutIn(Clone)"));
 		p.Do("wait 1.1");
 		Assert.Null(Play.Find("Stg3DeadCutIn(Clone)"));
-		Assert.True(Shown("stage 3 talk 12"));
+		Assert.True(Play.Shown("stage 3 talk 12"));
 		p.Do("tap Tap", "tap Tap", "tap Tap", "tap Tap", "tap Right", "tap R5V1PassageMove", "tap Right", "tap R2StairDoorLock");
-		Assert.True(Shown("stage 3 talk 16"));
+		Assert.True(Play.Shown("stage 3 talk 16"));
 		p.Do("tap Tap", "tap Tap", "tap Tap", "tap Tap", "tap Tap", "wait 1.2");
 		Assert.NotNull(Play.Find("GameClear(Clone)"));
 		Assert.Contains("Play clear", p.log);
 		Assert.Contains("ClearStgNum=3", p.Saved);
 		p.Do("tap GameClear", "wait 2");
 		Assert.Equal("GameScene", Engine.strLoadedLevel);
-		Assert.NotNull(Play.Main<Stg4>());
+		Assert.NotNull(Play.MainPanel<Stg4>());
 		Assert.Contains("PlayingStgNum=4", p.Saved);
 	}
 
@@ -64,11 +53,11 @@ public class Stg3Tests
 		Play p = ToBody("TrueEnd=1").Do("wait 2.1", "tap Tap", "tap Tap", "tap Tap", "tap Tap");
 		for (int i = 0; i < 9; i++) p.Do("tap Stg3Dead", "tap Tap");
 		p.Do("tap Stg3Dead");
-		Assert.True(Shown("stage 3 talk 21"));
+		Assert.True(Play.Shown("stage 3 talk 21"));
 		p.Do("tap Tap");
-		Assert.True(Shown("stage 3 talk 22"));
+		Assert.True(Play.Shown("stage 3 talk 22"));
 		p.Do("tap Tap");
-		Assert.True(Shown("stage 3 talk 23"));
+		Assert.True(Play.Shown("stage 3 talk 23"));
 		Assert.Null(Play.Find("Stg3Dead(Clone)"));
 		p.Do("tap Tap", "tap Tap", "tap Tap", "tap Tap", "tap Tap", "tap Tap", "tap Tap", "wait 21.5");
 		Assert.Contains("Play happyend", p.log);
@@ -80,7 +69,7 @@ public class Stg3Tests
 	[Fact]
 	public void FiveTapsOnApartment3WallCrackRevealMemoryCard2()
 	{
-		Play p = AtStage3("NormalEnd=1").Do("tap Right", "tap Right", "tap R2V3Door", "tap R4V1Door", "tap R4V1InteriorMove", "tap Right",
+		Play p = Play.AtStage(3, "NormalEnd=1").Do("tap Right", "tap Right", "tap R2V3Door", "tap R4V1Door", "tap R4V1InteriorMove", "tap Right",
 			"tap Stg3WallCrack", "tap Stg3WallCrack", "tap Stg3WallCrack", "tap Stg3WallCrack");
 		Assert.Null(Play.Find("MemoryCard"));
 		p.Do("tap Stg3WallCrack");

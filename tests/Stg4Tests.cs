@@ -1,11 +1,10 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // Stage 4 played from the stage select, as the player would.
 public class Stg4Tests
 {
-	static readonly string[] Talk8 = Enumerable.Repeat("tap Tap", 8).ToArray();
+	static readonly string[] Talk8 = Play.Taps("Tap", 8);
 	// (1,1) groove key, then the room door opened with it from passage (1,2).
 	static readonly string[] RoomKey = { "tap R1V1Groove", "tap ZmGrooveKey", "tap Tap", "tap Center", "tap Right", "tap R1V2Door", "tap IIRoomKey", "tap R4V1Door" };
 	// Bathroom (5,3): drain the bath and take the stair key.
@@ -14,14 +13,9 @@ public class Stg4Tests
 	static readonly string[] KeyLock = { "tap Right", "tap R5V1PassageMove", "tap Right", "tap Right", "tap ElevatorEye", "tap Tap",
 		"tap R3V1DustChuteBtn", "tap Door", "tap Stg4ZmPincers", "tap Tap", "tap Center", "tap Left", "tap IIStairKey", "tap KeyLock", "tap Tap" };
 
-	static Play Start(string strSaved = "ClearStgNum=3")
+	static Play Start(string strSaved = "")
 	{
-		return new Play(strSaved).Do("tap Prologue", "wait 1.2", "tap CharaRool", "wait 2", "tap StageSelect", "wait 2", "tap Stg4", "wait 2", "wait 2.5").Do(Talk8);
-	}
-
-	static bool Shown(string strText)
-	{
-		return Engine.Objects.Any(go => go.activeInHierarchy && go.GetComponent<UILabel>() != null && go.GetComponent<UILabel>().text == strText);
+		return Play.AtStage(4, strSaved).Do(Talk8);
 	}
 
 	static void ToGameOver(Play p)
@@ -42,12 +36,12 @@ public class Stg4Tests
 	{
 		Play p = Start().Do(RoomKey).Do(StairKey).Do(KeyLock)
 			.Do("tap IIPincers", "tap Stg4KeyBreak", "tap Tap", "tap StairDoorLock", "tap StairDoorLock", "tap StairDoorLock")
-			.Do(Enumerable.Repeat("tap Tap", 9).ToArray()).Do("wait 1.1", "tap Tap", "tap Center", "tap Right");
+			.Do(Play.Taps("Tap", 9)).Do("wait 1.1", "tap Tap", "tap Center", "tap Right");
 		Assert.NotNull(Play.Find("Stg4ElevatorDoor(Clone)"));
 		p.Do("wait 2.1");
-		Assert.True(Shown("stage 4 talk 22"));
+		Assert.True(Play.Shown("stage 4 talk 22"));
 		p.Do("tap Tap", "tap Tap", "tap Tap", "tap Tap", "tap Left", "tap StairDoorLock", "tap Tap", "tap Tap", "tap Tap", "tap Tap");
-		Assert.True(Shown("stage 4 talk 30"));
+		Assert.True(Play.Shown("stage 4 talk 30"));
 		p.Do("tap Tap", "wait 1.2");
 		Assert.NotNull(Play.Find("GameClear(Clone)"));
 		Assert.Contains("ClearStgNum=4", p.Saved);
@@ -74,7 +68,7 @@ public class Stg4Tests
 	[Fact]
 	public void MemoryCard3AfterNormalEnd()
 	{
-		Play p = Start("ClearStgNum=3;NormalEnd=1").Do("tap Left", "tap ElevatorEye", "tap Tap", "tap R3V1FireHydrantBtn", "tap Door", "tap Stg4ZmMemoryCard", "tap Tap");
+		Play p = Start("NormalEnd=1").Do("tap Left", "tap ElevatorEye", "tap Tap", "tap R3V1FireHydrantBtn", "tap Door", "tap Stg4ZmMemoryCard", "tap Tap");
 		Assert.Contains("GalleryState=0,0,1,0,0,0,0", p.Saved);
 		Assert.NotNull(Play.Find("MemoryGetText(Clone)"));
 		Assert.NotNull(Play.Find("MemoryCard(Clone)"));

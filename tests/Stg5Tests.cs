@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -6,41 +5,35 @@ using Xunit;
 public class Stg5Tests
 {
 	/// <summary>From the title to stage 5, through the title fade and the nine rows of talk 1.</summary>
-	static Play AtStart(string strSaved)
+	static Play AtStart(string strSaved = "")
 	{
-		Play p = new Play(strSaved).Do("tap Prologue", "wait 1.2", "tap CharaRool", "wait 2", "tap StageSelect", "wait 2", "tap Stg5", "wait 2", "wait 2.5");
-		for (int i = 1; i <= 9; i++) p.Do("tap TalkSet/Tap");
-		return p;
+		return Play.AtStage(5, strSaved).Do(Play.Taps("TalkSet/Tap", 9));
 	}
-
-	static void Taps(Play p, string strName, int iCount) { for (int i = 0; i < iCount; i++) p.Do("tap " + strName); }
-
-	static bool Shown(string strText) { return Engine.Objects.Any(go => go.activeInHierarchy && go.GetComponent<UILabel>() != null && go.GetComponent<UILabel>().text == strText); }
 
 	[Fact]
 	public void WalkthroughEndsInClearSavesFiveAndStartsStageSix()
 	{
-		Play p = AtStart("ClearStgNum=4");
+		Play p = AtStart();
 		// The stair key behind the lamp, turned five times.
 		p.Do("tap Left", "tap R3V1FireHydrantBtn");
-		Taps(p, "Stg5ZmLamp", 5);
+		p.Do(Play.Taps("Stg5ZmLamp", 5));
 		p.Do("tap Stg5ZmStairKey", "tap MyTalkSet/Tap", "tap Center", "tap Right", "tap Right", "tap Right");
 		// The bar breaks the boards, the key opens the stair door: talk 14.
 		p.Do("tap Stg5Bar", "tap MyTalkSet/Tap", "tap IIBar", "tap Stg5Wood", "wait 2.1", "tap MyTalkSet/Tap");
 		p.Do("tap IIStairKey", "tap R2StairDoorLock/KeyLock");
-		Taps(p, "R2StairDoorLock", 3);
-		Assert.True(Shown("stage 5 talk 14"));
-		Taps(p, "TalkSet/Tap", 3);
+		p.Do(Play.Taps("R2StairDoorLock", 3));
+		Assert.True(Play.Shown("stage 5 talk 14"));
+		p.Do(Play.Taps("TalkSet/Tap", 3));
 		// The face at the mailing mouth, then the shadow, then the body behind the opened door.
 		p.Do("tap Center", "tap Left", "tap Left", "tap R2V1Door", "tap R4V1Door/MailingMouth", "tap Window", "wait 1.8");
-		Assert.True(Shown("hero line 26"));
+		Assert.True(Play.Shown("hero line 26"));
 		p.Do("tap MyTalkSet/Tap", "tap R4V1Door/MailingMouth", "tap Window");
 		Assert.NotNull(Play.Find("StgZmDeadShadow(Clone)"));
 		p.Do("tap Center", "tap Center", "tap R2V1Door", "tap R4V1Door", "tap R4V1InteriorMove", "wait 2.2");
 		Assert.NotNull(Play.Find("Stg5Dead(Clone)"));
 		p.Do("tap R5V1PassageMove", "tap Right", "tap Right", "tap R2StairDoorLock");
-		Assert.True(Shown("stage 5 talk 17"));
-		Taps(p, "TalkSet/Tap", 5);
+		Assert.True(Play.Shown("stage 5 talk 17"));
+		p.Do(Play.Taps("TalkSet/Tap", 5));
 		p.Do("wait 1.2");
 		Assert.NotNull(Play.Find("GameClear(Clone)"));
 		Assert.Contains("ClearStgNum=5", p.Saved);
@@ -53,12 +46,12 @@ public class Stg5Tests
 	[Fact]
 	public void StandPictureAtFirstVisitOfRoomTwoViewTwoStartsTalkTen()
 	{
-		Play p = AtStart("ClearStgNum=4").Do("tap Right");
+		Play p = AtStart().Do("tap Right");
 		Assert.NotNull(Play.Find("StandChara5(Clone)"));
 		p.Do("tap StandChara5", "wait 0.7");
 		Assert.Null(Play.Find("StandChara5(Clone)"));
-		Assert.True(Shown("stage 5 talk 10"));
-		Taps(p, "TalkSet/Tap", 4);
+		Assert.True(Play.Shown("stage 5 talk 10"));
+		p.Do(Play.Taps("TalkSet/Tap", 4));
 		p.Do("tap Left", "tap Right");
 		Assert.Null(Play.Find("StandChara5(Clone)"));
 	}
@@ -66,9 +59,9 @@ public class Stg5Tests
 	[Fact]
 	public void MemoryCardFourFromNameplateAfterNormalEnd()
 	{
-		Play p = AtStart("ClearStgNum=4;NormalEnd=1").Do("tap Right", "tap Right", "tap R2V3Door", "tap R4V1Door/Nameplate", "tap Stg5MemoryCard");
+		Play p = AtStart("NormalEnd=1").Do("tap Right", "tap Right", "tap R2V3Door", "tap R4V1Door/Nameplate", "tap Stg5MemoryCard");
 		Assert.Contains("GalleryState=0,0,0,1,0,0,0", p.Saved);
-		Assert.True(Shown("hero line 5"));
+		Assert.True(Play.Shown("hero line 5"));
 		p.Do("tap MyTalkSet/Tap");
 		Assert.NotNull(Play.Find("MemoryCard(Clone)"));
 		Assert.Null(Play.Find("Stg5MemoryCard(Clone)"));

@@ -5,28 +5,16 @@ using Xunit;
 // Stage 7 through the host, as the player plays it: from the stage select with stage 6 cleared.
 public class Stg7Tests
 {
-	static Play Start(string strSaved = "")
-	{
-		return new Play("ClearStgNum=6;" + strSaved).Do("tap Prologue", "wait 1.2", "tap CharaRool", "wait 2",
-			"tap StageSelect", "wait 2", "tap Stg7", "wait 2", "wait 2.5");
-	}
-
-	/// <summary>The line shown in a talk box ("TalkSet" or "MyTalkSet").</summary>
-	static string Text(string strSet)
-	{
-		return Play.Find(strSet + "(Clone)").transform.FindChild("Vibration").FindChild("TalkContents").FindChild("Text").GetComponent<UILabel>().text;
-	}
-
 	/// <summary>Gum (R5V2, passage 1), Brush (R5V1, passage 2), the stand talk at R3V1, the aim,
 	/// then the hunt starts at R2V1 when talk 39 is tapped away.</summary>
 	static Play ToHunt()
 	{
-		Play p = Start().Do("tap R2V1Door", "tap R4V1Door", "tap R4V1InteriorMove", "tap Right", "tap Stg7Gum", "tap Tap",
+		Play p = Play.AtStage(7).Do("tap R2V1Door", "tap R4V1Door", "tap R4V1InteriorMove", "tap Right", "tap Stg7Gum", "tap Tap",
 			"tap Left", "tap R5V1PassageMove", "tap Right", "tap R2V2Door", "tap R4V1Door", "tap R4V1InteriorMove",
 			"tap Stg7Brush", "tap Tap", "tap R5V1PassageMove", "tap Left", "tap Left",
 			"tap StandChara1", "wait 0.7", "tap Tap", "wait 1.6");
 		Assert.Contains("Play kizabgm", p.log);
-		Assert.Equal("hero line 39", Text("MyTalkSet"));
+		Assert.Equal("hero line 39", Play.Text("MyTalkSet"));
 		return p.Do("tap Tap");
 	}
 
@@ -40,14 +28,14 @@ public class Stg7Tests
 		Play p = ToHunt().Do(ToHide);
 		Assert.Equal(1, p.log.Count(s => s == "Play SEKoe"));
 		p.Do("wait 10.2");
-		Assert.Equal("stage 7 talk 10", Text("TalkSet"));
+		Assert.Equal("stage 7 talk 10", Play.Text("TalkSet"));
 		p.Do("wait 3.5");
 		Assert.Contains("Play bgm02", p.log);
-		Assert.Equal("hero line 42", Text("MyTalkSet"));
+		Assert.Equal("hero line 42", Play.Text("MyTalkSet"));
 		p.Do("tap Tap", "tap Stg7BlackView", "tap Left", "tap R5V1PassageMove", "tap Right",
 			"tap R2StairDoorLock", "tap R2StairDoorLock", "tap R2StairDoorLock", "wait 2.6");
 		Assert.NotNull(Play.Find("Stg7Dead(Clone)"));
-		Assert.Equal("stage 7 talk 11", Text("TalkSet"));
+		Assert.Equal("stage 7 talk 11", Play.Text("TalkSet"));
 		p.Do("tap Tap", "tap Tap", "tap Tap", "wait 1.2");
 		Assert.NotNull(Play.Find("GameClear(Clone)"));
 		Assert.Contains("ClearStgNum=7", p.Saved);
@@ -66,11 +54,11 @@ public class Stg7Tests
 		if (strHow == "linger")
 		{
 			p.Do("wait 3.2", "wait 1.6");
-			Assert.Equal("hero line 40", Text("MyTalkSet"));
+			Assert.Equal("hero line 40", Play.Text("MyTalkSet"));
 			p.Do("tap Tap", "wait 3.2", "wait 1.6");
 		}
 		else p.Do(ToHide).Do("wait 3", "tap Stg7BlackView", "wait 1.6");
-		Assert.Equal("hero line 41", Text("MyTalkSet"));
+		Assert.Equal("hero line 41", Play.Text("MyTalkSet"));
 		p.Do("tap Tap", "wait 1.2");
 		Assert.NotNull(Play.Find("GameOver(Clone)"));
 		Assert.Contains("Play gameover", p.log);
@@ -79,7 +67,7 @@ public class Stg7Tests
 	[Fact]
 	public void Stg7MemoryCard6FromPassageView2()
 	{
-		Play p = Start("NormalEnd=1").Do("tap Right", "tap R2V2Door", "tap R4V1Meter", "tap Stg7ZmMemoryCard");
+		Play p = Play.AtStage(7, "NormalEnd=1").Do("tap Right", "tap R2V2Door", "tap R4V1Meter", "tap Stg7ZmMemoryCard");
 		Assert.Contains("GalleryState=0,0,0,0,0,1,0", p.Saved);
 		p.Do("tap Tap");
 		Assert.NotNull(Play.Find("MemoryGetText(Clone)"));
@@ -89,10 +77,10 @@ public class Stg7Tests
 	[Fact]
 	public void TextOnlyRowTapClosesTheTalk()
 	{
-		Play p = Start();
+		Play p = Play.AtStage(7);
 		// As a NextTextOnlyTap row's button calls it: the text-only talk with its Tap shown.
 		GameObject.FindGameObjectWithTag("MainPanel").SendMessage("ctrlCharaTalkOnlyStart", new[] { "8", "1" });
-		Assert.Equal("stage 7 talk 8", Text("TalkSet"));
+		Assert.Equal("stage 7 talk 8", Play.Text("TalkSet"));
 		p.Do("tap Tap");
 		Assert.DoesNotContain("SendMessage ctrlCharaTalkOnlyEnd has no receiver!", p.log);
 		Assert.Null(Play.Find("PanelGame7(Talk)"));

@@ -1,24 +1,15 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // Stage 8 played through the host from the stage select, with 7 stages cleared.
 public class Stg8Tests
 {
-	static string[] Taps(string strName, int iCount) { return Enumerable.Repeat("tap " + strName, iCount).ToArray(); }
-
-	static Play Start(string strSaved = "")
-	{
-		return new Play("ClearStgNum=7;" + strSaved).Do("tap Prologue", "wait 1.2", "tap CharaRool", "wait 2",
-			"tap StageSelect", "wait 2", "tap Stg8", "wait 2", "wait 2.5");
-	}
-
 	// The Pin from the groove zoom, 4274 on the stair lock, the door opened and passed into room 6,
 	// then room 7 and its talk up to the culprit choice.
 	static Play ToChoice(string strSaved = "")
 	{
-		Play p = Start(strSaved).Do("tap R1V1Groove", "tap Stg8ZmPin", "tap Tap", "tap Center", "tap Right", "tap Right", "tap KeyLock");
-		p.Do(Taps("Up1", 4)).Do(Taps("Up2", 2)).Do(Taps("Down3", 3)).Do(Taps("Up4", 4));
+		Play p = Play.AtStage(8, strSaved).Do("tap R1V1Groove", "tap Stg8ZmPin", "tap Tap", "tap Center", "tap Right", "tap Right", "tap KeyLock");
+		p.Do(Play.Taps("Up1", 4)).Do(Play.Taps("Up2", 2)).Do(Play.Taps("Down3", 3)).Do(Play.Taps("Up4", 4));
 		p.Do("tap Stg8StairDoorLock", "tap Stg8StairDoorLock", "tap Stg8StairDoorLock", "tap Tap", "wait 2", "tap Tap");
 		Assert.NotNull(Play.Find("Decision(Clone)"));
 		return p;
@@ -29,7 +20,7 @@ public class Stg8Tests
 	{
 		Play p = ToChoice().Do("tap IIPin", "tap Choice3", "tap Decision", "tap Shadow", "wait 4");
 		Assert.Contains("Play kaiwabgm1", p.log);
-		p.Do(Taps("Tap", 33)).Do("wait 7.1", "wait 17.9");
+		p.Do(Play.Taps("Tap", 33)).Do("wait 7.1", "wait 17.9");
 		Assert.Contains("Play normalend", p.log);
 		Assert.DoesNotContain("NormalEnd=1", p.Saved);
 		p.Do("tap NormalMessage", "wait 1.2");
@@ -42,9 +33,9 @@ public class Stg8Tests
 	public void TrueEndWithCulprits3And9SavesTrueEndAndTopReturnsToTitle()
 	{
 		Play p = ToChoice("NormalEnd=1").Do("tap IIPin", "tap Choice9", "tap Choice3", "tap Decision", "tap Shadow", "wait 4");
-		p.Do(Taps("Tap", 33)).Do("wait 9.5");
+		p.Do(Play.Taps("Tap", 33)).Do("wait 9.5");
 		Assert.Contains("Play kaiwabgm2", p.log);
-		p.Do("tap Tap", "wait 1.1", "tap Tap", "wait 1.1").Do(Taps("Tap", 8)).Do("wait 35.2");
+		p.Do("tap Tap", "wait 1.1", "tap Tap", "wait 1.1").Do(Play.Taps("Tap", 8)).Do("wait 35.2");
 		Assert.Contains("Play trueend", p.log);
 		Assert.NotNull(Play.Find("TrueEnding(Clone)"));
 		p.Do("tap TrueMessage", "wait 1.1");
@@ -67,7 +58,7 @@ public class Stg8Tests
 	[Fact]
 	public void EachPhotoIsTakenAndItsBackShownFromItsIcon()
 	{
-		Play p = Start().Do("tap R1V1Door", "tap R4V1Door", "tap R4V1InteriorMove", "tap Left", "tap Stg8Photo3", "tap Tap",
+		Play p = Play.AtStage(8).Do("tap R1V1Door", "tap R4V1Door", "tap R4V1InteriorMove", "tap Left", "tap Stg8Photo3", "tap Tap",
 			"tap Right", "tap R5V1PassageMove", "tap Right", "tap R1V2Door", "tap R4V1Door", "tap R4V1InteriorMove",
 			"tap Stg8Photo4", "tap Tap", "tap R5V1PassageMove", "tap Right", "tap R1V3Door", "tap R4V1Door",
 			"tap R4V1InteriorMove", "tap Right", "tap Stg8Photo2", "tap Tap", "tap Left", "tap R5V1PassageMove",
@@ -84,7 +75,7 @@ public class Stg8Tests
 	[Fact]
 	public void NameplateInPassageView3GivesMemoryCard7AndGalleryBonus()
 	{
-		Play p = Start("NormalEnd=1;GalleryState=1,1,1,1,1,1,0").Do("tap Right", "tap Right", "tap R1V3Door", "tap Nameplate", "tap Stg8MemoryCard");
+		Play p = Play.AtStage(8, "NormalEnd=1;GalleryState=1,1,1,1,1,1,0").Do("tap Right", "tap Right", "tap R1V3Door", "tap Nameplate", "tap Stg8MemoryCard");
 		Assert.Contains("GalleryState=1,1,1,1,1,1,1", p.Saved);
 		p.Do("tap Tap");
 		Assert.NotNull(Play.Find("MemoryGetText(Clone)"));
