@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal List<Component> listComponent = new List<Component>();
 		internal bool bActive = true, bKeep, bTemplate;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
 		internal GameObject(string name, bool bTemplate)
 		{

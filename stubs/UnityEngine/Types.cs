@@ -15,10 +15,7 @@ namespace UnityEngine
 		public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
 	}
 
-	public struct Rect
-	{
-		public float x, y, width, height;
-	}
+	public struct Rect { }
 
 	public class Collider : Behaviour { }
 
@@ -37,9 +34,8 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop;
 		float fEnd = -1;
-		public bool isPlaying { get { return fEnd >= 0 && (loop || Engine.fTime < fEnd); } }
+		public bool isPlaying { get { return fEnd >= 0 && Engine.fTime < fEnd; } }
 		public void Play()
 		{
 			fEnd = Engine.fTime + (clip == null ? 0 : clip.length);
