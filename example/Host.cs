@@ -46,7 +46,7 @@ public partial class Host
 	}
 
 	/// <summary>OnClick to the named active object (or path a/b) with an enabled collider, unless a
-	/// full-screen collider lies in front of it.</summary>
+	/// full-screen collider on a higher panel covers it (NGUI draws the higher panel in front).</summary>
 	public void Tap(string strPath)
 	{
 		GameObject goTarget = null;
@@ -57,7 +57,7 @@ public partial class Host
 		foreach (GameObject go in Engine.Objects)
 		{
 			BoxCollider bc = go.GetComponent<BoxCollider>();
-			if (go != goTarget && IsTappable(go) && bc.size.x >= 640 && bc.size.y >= 960 && InFront(go, goTarget))
+			if (go != goTarget && IsTappable(go) && bc.size.x >= 640 && bc.size.y >= 960 && Depth(go) > Depth(goTarget))
 			{
 				Engine.Log("tap " + strPath + ": blocked by " + go.name);
 				return;
@@ -72,12 +72,6 @@ public partial class Host
 	{
 		BoxCollider bc = go.GetComponent<BoxCollider>();
 		return bc != null && bc.enabled && go.activeInHierarchy;
-	}
-
-	// NGUI draws the higher panel in front: a full-screen collider covers the panels below its own.
-	static bool InFront(GameObject goA, GameObject goB)
-	{
-		return Depth(goA) > Depth(goB);
 	}
 
 	static int Depth(GameObject go)
@@ -113,7 +107,7 @@ public partial class Host
 	{
 		GameObject go = new GameObject(name);
 		if (goParent != null) go.transform.parent = goParent.transform;
-		foreach (Type t in types) go.AddComponent(t.Name);
+		foreach (Type t in types) go.AddComponent(t);
 		return go;
 	}
 
