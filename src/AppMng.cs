@@ -161,6 +161,7 @@ public class AppMng : MonoBehaviour
     /// </summary>
     public void setMoveScene(string[] strArr)
     {
+        setMoveScene(strArr[0]);
         if(strArr[0] == "GameScene")
         {
             if(1 < strArr.Length)
@@ -168,7 +169,6 @@ public class AppMng : MonoBehaviour
             else
                 chkStgNo(0);
         }
-        setMoveScene(strArr[0]);
     }
     /// <summary>
     /// Clamps and saves the stage. With 3 cleared and max 8: 0 or 6 becomes 4, and 4 stays. With 8

@@ -7,9 +7,9 @@ public class Stg7Tests
 {
 	/// <summary>Gum (R5V2, passage 1), Brush (R5V1, passage 2), the stand talk at R3V1, the aim,
 	/// then the hunt starts at R2V1 when talk 39 is tapped away.</summary>
-	static Play ToHunt()
+	static Play ToHunt(string strSaved = "")
 	{
-		Play p = Play.AtStage(7).Do("tap R2V1Door", "tap R4V1Door", "tap R4V1InteriorMove", "tap Right", "tap Stg7Gum", "tap Tap",
+		Play p = Play.AtStage(7, strSaved).Do("tap R2V1Door", "tap R4V1Door", "tap R4V1InteriorMove", "tap Right", "tap Stg7Gum", "tap Tap",
 			"tap Left", "tap R5V1PassageMove", "tap Right", "tap R2V2Door", "tap R4V1Door", "tap R4V1InteriorMove",
 			"tap Stg7Brush", "tap Tap", "tap R5V1PassageMove", "tap Left", "tap Left",
 			"tap StandChara1", "wait 0.7", "tap Tap", "wait 1.6");
@@ -62,6 +62,15 @@ public class Stg7Tests
 		p.Do("tap Tap", "wait 1.2");
 		Assert.NotNull(Play.Find("GameOver(Clone)"));
 		Assert.Contains("Play gameover", p.log);
+	}
+
+	[Fact]
+	public void RetryAfterGameOverInAReplayedStageLoadsGameScene()
+	{
+		ToHunt("ClearStgNum=7").Do("wait 3.2", "wait 1.6", "tap Tap", "wait 3.2", "wait 1.6", "tap Tap", "wait 1.2", "tap Retry", "wait 3");
+		Assert.Equal("GameScene", Engine.strLoadedLevel);
+		Assert.Equal(8, Play.Mng<AppMng>().iPPPlayingStgNum);
+		Assert.NotNull(Play.Find("Title8(Clone)"));
 	}
 
 	[Fact]
