@@ -46,7 +46,8 @@ public partial class Host
 	}
 
 	/// <summary>OnClick to the named active object (or path a/b) with an enabled collider, unless a
-	/// full-screen collider on a higher panel covers it (NGUI draws the higher panel in front).</summary>
+	/// full-screen collider covers it: on a higher panel (NGUI draws the higher panel in front), or,
+	/// outside GameScene's panels, one made later (a screen opened over it) unless it is its own.</summary>
 	public void Tap(string strPath)
 	{
 		GameObject goTarget = null;
@@ -57,7 +58,7 @@ public partial class Host
 		foreach (GameObject go in Engine.Objects)
 		{
 			BoxCollider bc = go.GetComponent<BoxCollider>();
-			if (go != goTarget && IsTappable(go) && bc.size.x >= 640 && bc.size.y >= 960 && Depth(go) > Depth(goTarget))
+			if (go != goTarget && IsTappable(go) && bc.size.x >= 640 && bc.size.y >= 960 && Covers(go, goTarget))
 			{
 				Engine.Log("tap " + strPath + ": blocked by " + go.name);
 				return;
@@ -72,6 +73,14 @@ public partial class Host
 	{
 		BoxCollider bc = go.GetComponent<BoxCollider>();
 		return bc != null && bc.enabled && go.activeInHierarchy;
+	}
+
+	static bool Covers(GameObject go, GameObject goTarget)
+	{
+		if (Depth(go) != Depth(goTarget) || Depth(go) > 0) return Depth(go) > Depth(goTarget);
+		for (Transform t = goTarget.transform; t != null; t = t.parent)
+			if (t == go.transform) return false;
+		return Engine.Objects.IndexOf(go) > Engine.Objects.IndexOf(goTarget);
 	}
 
 	static int Depth(GameObject go)
@@ -146,10 +155,6 @@ public partial class Host
 				break;
 			case "TopScene":
 				goMain = MainPanel(goRoot, typeof(TopScene), typeof(AudioSource));
-				GameObject goHelp = Obj("Help", goMain);
-				Btn("HelpClose", goHelp, "closeHelp");
-				goHelp.SetActive(false);
-				Inspector(goMain.GetComponent<TopScene>(), "goHelp", goHelp);
 				Btn("Start", goMain, "setMoveScene", EnBtnTarget.Manager, "GameScene");
 				Btn("StageSelect", goMain, "setMoveScene", EnBtnTarget.Manager, "StgSelectScene");
 				Btn("Gallery", goMain, "setMoveScene", EnBtnTarget.Manager, "GalleryScene");
@@ -158,6 +163,12 @@ public partial class Host
 				Btn("Twitter", goMain, "callTwitter", EnBtnTarget.Manager);
 				Btn("DebugSet", Obj("____Debug", goMain), "DebugSet", EnBtnTarget.Manager);
 				Btn("DebugInit", Obj("____Init", goMain), "DebugInit", EnBtnTarget.Manager);
+				// The help screen lies over the title's buttons.
+				GameObject goHelp = Obj("Help", goMain, typeof(BoxCollider));
+				goHelp.GetComponent<BoxCollider>().size = new Vector3(640, 960, 0);
+				Btn("HelpClose", goHelp, "closeHelp");
+				goHelp.SetActive(false);
+				Inspector(goMain.GetComponent<TopScene>(), "goHelp", goHelp);
 				break;
 			case "LoadScene":
 				goMain = MainPanel(goRoot, typeof(LoadScene), typeof(AudioSource));

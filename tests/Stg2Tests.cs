@@ -27,6 +27,8 @@ public class Stg2Tests
 		p.Do("tap Tap", "wait 1.2");
 		Assert.NotNull(Play.Find("GameClear(Clone)"));
 		Assert.Contains("ClearStgNum=2", p.Saved);
+		p.Do("wait 2", "tap TalkSet/Tap");
+		Assert.Contains("tap TalkSet/Tap: blocked by GameClear(Clone)", p.log);
 		p.Do("tap GameClear", "wait 2");
 		Assert.Equal("GameScene", Engine.strLoadedLevel);
 		Assert.Equal(3, Play.Mng<AppMng>().iPPPlayingStgNum);
