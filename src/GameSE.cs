@@ -162,7 +162,7 @@ public class GameSE : MonoBehaviour {
 
 	/// <summary>
 	/// Records a name about to play in the first free slot. When every slot holds a playing sound,
-	/// the one in slot 0 is stopped and replaced.
+	/// the one in slot 0, the oldest, is stopped, the rest move up a slot and the name goes last.
 	/// </summary>
 	public void setSEPlayData(string strSoundName){
 		// Tidying first compacts the playing names to the front in their order of entry, so slot 0
@@ -179,7 +179,8 @@ public class GameSE : MonoBehaviour {
 		}
 		if(iTmpNo == 0){
 			StopSE(strArrSE[0]);
-			strArrSE[0] = strSoundName;
+			Array.Copy(strArrSE, 1, strArrSE, 0, strArrSE.Length - 1);
+			strArrSE[strArrSE.Length - 1] = strSoundName;
 		}else{
 			strArrSE[iTmpNo - 1] = strSoundName;
 		}

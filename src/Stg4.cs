@@ -128,7 +128,7 @@ public class Stg4 : StgBase {
 				bEyeExit = true;
 			}else{
 				// 謎の目セット
-				if (bEyeExit == false && gcAppMng.iPPPlayingRoomNum == 3 && gcAppMng.iPPPlayingViewNum == 1){
+				if (bEyeExit == false && iTalkState <= 2 && gcAppMng.iPPPlayingRoomNum == 3 && gcAppMng.iPPPlayingViewNum == 1){
 					bEyeBlink = true;
 				}else{
 					bEyeBlink = false;

@@ -396,6 +396,7 @@ public class Stg6 : StgBase {
         }
         // 犬も死体を見た場合
         else {
+            gcGameMng.goAllNone.SetActive(true);
             StartCoroutine("scDogDead");
         }
     }

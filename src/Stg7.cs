@@ -188,6 +188,7 @@ public class Stg7 : StgBase {
             MySystem.MyClass.setParrent(ref goKizaAtk, ref gcGameMng.goPanel1, new Vector3(1f, 1f, 1f), new Vector3(0f, 0f, 0f));
             chgBgm("kizabgm");
             setKizaAtk(999);
+            iTalkState = 0;
 
         }
 
@@ -475,7 +476,7 @@ public class Stg7 : StgBase {
     /// </summary>
     public void ctrlDeadCutInEnd() {
 
-        gcGameMng.goAllNone.SetActive(false);
+        gcGameMng.goAllNone.SetActive(true);
         StartCoroutine("scDead");
 
     }

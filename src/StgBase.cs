@@ -1123,8 +1123,9 @@ public class StgBase : MonoBehaviour
 		//
 		if( gcGameMng.bZm == true )
 		{
-			// If zoom is still active, a fresh zoom background is instantiated and parented to
+			// If zoom is still active, the old zoom background is replaced by a fresh one on
 			// panel 2, and the field is pointed at it.
+			Destroy( goZmBg );
 			goZmBg = MySystem.MyClass.setInstantiate(gcGameMng.strPrefabPathCommon + "Common/Zm/ZmBg");
 			MySystem.MyClass.setParrent(ref goZmBg, ref gcGameMng.goPanel2);
 		}

@@ -251,6 +251,7 @@ public class TalkCtrl : MonoBehaviour {
         if( goChara != null) {
             Destroy( this.goChara );
             this.goChara = null;
+            this.bEyeBlink = false;
 
             // CSVとを読み込み非同期でのPrefab生成用にResources内アセットを削除
             Resources.UnloadUnusedAssets();
@@ -277,6 +278,7 @@ public class TalkCtrl : MonoBehaviour {
             this.uisCharaFace = this.goCharaFace.GetComponent<UISprite>();
 
             // キャラ名表示
+            this.goVibration.transform.FindChild( "CName" ).gameObject.SetActive( true );
             this.uilCNameText.text = GetCharaName( int.Parse( this.strStgLoadText[iCharaTalkNo, 1] ) ); 
         } else {
             // キャラ名消す

@@ -75,11 +75,14 @@ public class RulesTests
 		foreach (string s in new[] { "COMMON", "POST", "MAIL", "Cat", "Bar" }) se.PlaySE(s);
 		Assert.Equal(new[] { "COMMON", "POST", "MAIL", "Cat", "Bar" }, se.strArrSE);
 		se.PlaySE("Lamp");
-		Assert.Equal("Lamp", se.strArrSE[0]);
+		se.PlaySE("Kabin");
+		Assert.Equal(new[] { "MAIL", "Cat", "Bar", "Lamp", "Kabin" }, se.strArrSE);
 		Assert.False(se.SECommon.isPlaying);
+		Assert.False(se.SEPost.isPlaying);
+		Assert.True(se.SELamp.isPlaying);
 		se.StopSE("MAIL");
 		se.setSETidy();
-		Assert.Equal(new[] { "Lamp", "POST", "Cat", "Bar", null }, se.strArrSE);
+		Assert.Equal(new[] { "Cat", "Bar", "Lamp", "Kabin", null }, se.strArrSE);
 		p.Do("wait 1.1");
 		se.setSETidy();
 		Assert.Equal(new string[5], se.strArrSE);

@@ -75,11 +75,24 @@ public class Stg4Tests
 	}
 
 	[Fact]
+	public void CharacterRowAfterAHeroRowShowsTheName()
+	{
+		Play.AtStage(4);
+		GameObject goCName = Play.Find("TalkSet(Clone)").transform.FindChild("Vibration").FindChild("CName").gameObject;
+		Assert.False(goCName.activeSelf);
+		// As a Next row's Tap goes on in the same talk, here to a character's row.
+		GameObject.FindGameObjectWithTag("MainPanel").SendMessage("ctrlCharaTalkStart", new[] { "9" });
+		Assert.True(goCName.activeSelf);
+	}
+
+	[Fact]
 	public void UsedKeysAreNotPlacedAgain()
 	{
 		Play p = Start().Do(RoomKey).Do("tap Center", "tap Left", "tap R1V1Groove");
 		Assert.NotNull(Play.Find("ZmGroove(Clone)"));
 		Assert.Null(Play.Find("ZmGrooveKey(Clone)"));
+		// The background the key's item view replaced is gone, not left under the new zoom.
+		Assert.Single(Engine.Objects, go => go.name == "ZmBg(Clone)");
 		p.Do("tap Center", "tap Right", "tap R1V2Door", "tap R4V1Door").Do(StairKey).Do(KeyLock)
 			.Do("tap Left", "tap R1V2Door", "tap R4V1Door", "tap R4V1InteriorMove", "tap Left");
 		Assert.NotNull(Play.Find("Stg4BathWater(Clone)"));

@@ -128,9 +128,7 @@ namespace MySystem
         }
         public static void setLocalRotate(ref GameObject goObj, Vector3 v3Rotate)
         {
-            // Assigns transform.rotation, which is world space, so any parent rotation is not
-            // added on top.
-            goObj.transform.rotation = Quaternion.Euler(v3Rotate);
+            goObj.transform.localRotation = Quaternion.Euler(v3Rotate);
         }
 
         /// <summary>

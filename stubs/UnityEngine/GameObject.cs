@@ -99,6 +99,8 @@ namespace UnityEngine
 		public Vector3 localPosition;
 		public Vector3 localScale = new Vector3(1, 1, 1);
 		public Quaternion rotation;
+		/// <summary>No panel here is rotated, so an object's own rotation is its world rotation.</summary>
+		public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
 
 		public Transform parent
 		{
