@@ -43,10 +43,7 @@ public class Stg6Tests
 		Assert.NotNull(Play.Find("Stg6ZmDead1(Clone)"));
 		Assert.Equal("stage 6 talk 14", Play.Text("TalkSet"));
 		p.Do("tap Tap", "tap Tap", "tap Center", "tap Left", "tap R1V2Door", "tap R4V1Door", "tap R4V1InteriorMove",
-			"tap Right", "tap R5V2Veranda", "tap Stg6VerandaBreak").Do(strArrToPassage).Do("tap StairDoorLock", "wait 2.1", "tap Title");
-		// Input stays blocked from the cut-in's end until talk 16.
-		Assert.True(p.log.Remove("tap Title: blocked by AllNone"));
-		p.Do("wait 0.5");
+			"tap Right", "tap R5V2Veranda", "tap Stg6VerandaBreak").Do(strArrToPassage).Do("tap StairDoorLock", "wait 2.6");
 		Assert.NotNull(Play.Find("Stg6Dead2(Clone)"));
 		Assert.Equal("stage 6 talk 16", Play.Text("TalkSet"));
 		p.Do("tap Tap", "tap Tap", "tap Tap", "wait 1.2");

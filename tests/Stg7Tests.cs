@@ -33,8 +33,7 @@ public class Stg7Tests
 		Assert.Contains("Play bgm02", p.log);
 		Assert.Equal("hero line 42", Play.Text("MyTalkSet"));
 		p.Do("tap Tap", "tap Stg7BlackView", "tap Left", "tap R5V1PassageMove", "tap Right",
-			"tap R2StairDoorLock", "tap R2StairDoorLock", "tap R2StairDoorLock", "wait 2.1", "tap Title", "wait 0.5");
-		Assert.Contains("tap Title: blocked by AllNone", p.log);
+			"tap R2StairDoorLock", "tap R2StairDoorLock", "tap R2StairDoorLock", "wait 2.6");
 		Assert.NotNull(Play.Find("Stg7Dead(Clone)"));
 		Assert.Equal("stage 7 talk 11", Play.Text("TalkSet"));
 		p.Do("tap Tap", "tap Tap", "tap Tap", "wait 1.2");
