@@ -837,8 +837,8 @@ public class Stg8 : StgBase
 	{
 		iElementNum = MyClass.getMODTTargetNum (ref gcGameMng.listObjZm, "ZmDustChuteDoor");
 		GameSE.instance.PlaySE ("DustChute");
-		Object.Destroy ((gcGameMng.listObjZm) [iElementNum].goObj);
-		(gcGameMng.listObjZm).RemoveAt (iElementNum);
+		Object.Destroy (gcGameMng.listObjZm [iElementNum].goObj);
+		gcGameMng.listObjZm.RemoveAt (iElementNum);
 
 		if (!gcItem.chkTargetItemGet ("Photo1")) {
 			MyClass.addMODT (ref gcGameMng.listObjZm, "ZmPhoto1", gcGameMng.strPrefabPathCommon + "Stg8/Zm/Stg8ZmPhoto1", false, false, true, true, false);
@@ -857,24 +857,24 @@ public class Stg8 : StgBase
 		gcGameMng.listObj3.Add (new MyObjDataType ());
 		S_MODT = MyClass.getListLast (ref gcGameMng.listObj3);
 		S_MODT.strObjName = "KeyLock";
-		S_MODT.goObj = (gcGameMng.listObj3) [iElementNum].goObj.transform.FindChild ("KeyLock").gameObject;
-		(gcGameMng.listObj3) [gcGameMng.listObj3.Count - 1] = S_MODT;
+		S_MODT.goObj = gcGameMng.listObj3 [iElementNum].goObj.transform.FindChild ("KeyLock").gameObject;
+		gcGameMng.listObj3 [gcGameMng.listObj3.Count - 1] = S_MODT;
 
 		// When the room is rebuilt after unlocking, KeyLock is found and then removed at once, so
 		// its child is destroyed each time.
 		if (bStairDoorOpen) {
 			iElementNum = MyClass.getMODTTargetNum (ref gcGameMng.listObj3, "KeyLock");
-			Object.Destroy ((gcGameMng.listObj3) [iElementNum].goObj);
-			(gcGameMng.listObj3).RemoveAt (iElementNum);
+			Object.Destroy (gcGameMng.listObj3 [iElementNum].goObj);
+			gcGameMng.listObj3.RemoveAt (iElementNum);
 		}
 
-		(gcGameMng.listObj3).Add (new MyObjDataType ());
+		gcGameMng.listObj3.Add (new MyObjDataType ());
 		iElementNum = MyClass.getMODTTargetNum (ref gcGameMng.listObj3, "StairDoorLock");
 		S_MODT = MyClass.getListLast (ref gcGameMng.listObj3);
 		S_MODT.strObjName = "BarLock";
-		S_MODT.goObj = (gcGameMng.listObj3) [iElementNum].goObj.transform.FindChild ("BarLock").gameObject;
+		S_MODT.goObj = gcGameMng.listObj3 [iElementNum].goObj.transform.FindChild ("BarLock").gameObject;
 		S_MODT.uisObj = S_MODT.goObj.GetComponent<UISprite> ();
-		(gcGameMng.listObj3) [gcGameMng.listObj3.Count - 1] = S_MODT;
+		gcGameMng.listObj3 [gcGameMng.listObj3.Count - 1] = S_MODT;
 
 		// Restores the door look for the saved state: 1 means the bar is lifted, 2 means the door
 		// is open and the stair link exists.
@@ -919,7 +919,7 @@ public class Stg8 : StgBase
 		gcAppMng.goTmp = S_MODT.goObj.transform.FindChild ("Display").gameObject;
 
 		for (int i = 1; i <= 4; i++) {
-			(gcGameMng.listObjZm).Add (new MyObjDataType ());
+			gcGameMng.listObjZm.Add (new MyObjDataType ());
 			S_MODT = MyClass.getListLast (ref gcGameMng.listObjZm);
 			S_MODT.strObjName = "Display" + i;
 			S_MODT.goObj = gcAppMng.goTmp.transform.FindChild (S_MODT.strObjName).gameObject;
@@ -1044,8 +1044,8 @@ public class Stg8 : StgBase
 			bStairDoorOpen = true;
 			// Unlocking removes KeyLock from the view list for good and leaves the zoom.
 			iElementNum =  MyClass.getMODTTargetNum (ref gcGameMng.listObj3, "KeyLock");
-			Object.Destroy ((gcGameMng.listObj3) [iElementNum].goObj);
-			(gcGameMng.listObj3).RemoveAt (iElementNum);
+			Object.Destroy (gcGameMng.listObj3 [iElementNum].goObj);
+			gcGameMng.listObj3.RemoveAt (iElementNum);
 			ctrlZmOut ();
 		}
 	}
@@ -1103,8 +1103,8 @@ public class Stg8 : StgBase
 	public override void getMemoryCardExtends ()
 	{
 		iElementNum = MyClass.getMODTTargetNum (ref gcGameMng.listObj8, "MemoryCard");
-		Object.Destroy ((gcGameMng.listObj8) [iElementNum].goObj);
-		(gcGameMng.listObj8).RemoveAt (iElementNum);
+		Object.Destroy (gcGameMng.listObj8 [iElementNum].goObj);
+		gcGameMng.listObj8.RemoveAt (iElementNum);
 	}
 
 	public override void getItemExtends (int iItemNo, string[] strArrArg)
@@ -1121,8 +1121,8 @@ public class Stg8 : StgBase
 			ctrlMyTalkStart (new string[]{ "43", "ctrlMyTalkEndZmItem", iItemNo.ToString() });
 
 			iElementNum = MyClass.getMODTTargetNum (ref gcGameMng.listObjZm, "ZmPhoto1");
-			Object.Destroy ((gcGameMng.listObjZm) [iElementNum].goObj);
-			(gcGameMng.listObjZm).RemoveAt (iElementNum);
+			Object.Destroy (gcGameMng.listObjZm [iElementNum].goObj);
+			gcGameMng.listObjZm.RemoveAt (iElementNum);
 			break;
 
 		case "Photo2":
@@ -1135,8 +1135,8 @@ public class Stg8 : StgBase
 			gcAppMng.goTmp = null;
 			ctrlMyTalkStart (new string[]{ "44", "ctrlMyTalkEndZmItem", iItemNo.ToString() });
 			iElementNum = MyClass.getMODTTargetNum (ref gcGameMng.listObj10, "Photo2");
-			Object.Destroy ((gcGameMng.listObj10) [iElementNum].goObj);
-			(gcGameMng.listObj10).RemoveAt (iElementNum);
+			Object.Destroy (gcGameMng.listObj10 [iElementNum].goObj);
+			gcGameMng.listObj10.RemoveAt (iElementNum);
 			break;
 		case "Photo3":
 			gcItem.SArr_IIDataType [iItemNo].strItemName = "Photo3";
@@ -1148,8 +1148,8 @@ public class Stg8 : StgBase
 			gcAppMng.goTmp = null;
 			ctrlMyTalkStart (new string[]{ "45", "ctrlMyTalkEndZmItem", iItemNo.ToString() });
 			iElementNum = MyClass.getMODTTargetNum (ref gcGameMng.listObj11, "Photo3");
-			Object.Destroy ((gcGameMng.listObj11) [iElementNum].goObj);
-			(gcGameMng.listObj11).RemoveAt (iElementNum);
+			Object.Destroy (gcGameMng.listObj11 [iElementNum].goObj);
+			gcGameMng.listObj11.RemoveAt (iElementNum);
 			break;
 		case "Photo4":
 			gcItem.SArr_IIDataType [iItemNo].strItemName = "Photo4";
@@ -1161,8 +1161,8 @@ public class Stg8 : StgBase
 			gcAppMng.goTmp = null;
 			ctrlMyTalkStart (new string[]{ "46", "ctrlMyTalkEndZmItem", iItemNo.ToString() });
 			iElementNum = MyClass.getMODTTargetNum (ref gcGameMng.listObj9, "Photo4");
-			Object.Destroy ((gcGameMng.listObj9) [iElementNum].goObj);
-			(gcGameMng.listObj9).RemoveAt (iElementNum);
+			Object.Destroy (gcGameMng.listObj9 [iElementNum].goObj);
+			gcGameMng.listObj9.RemoveAt (iElementNum);
 			break;
 		case "Pin":
 			gcItem.SArr_IIDataType [iItemNo].strItemName = "Pin";
@@ -1174,8 +1174,8 @@ public class Stg8 : StgBase
 			gcAppMng.goTmp = null;
 			ctrlMyTalkStart (new string[]{ "47", "ctrlMyTalkEndZmItem", iItemNo.ToString() });
 			iElementNum = MyClass.getMODTTargetNum (ref gcGameMng.listObjZm, "ZmPin");
-			Object.Destroy ((gcGameMng.listObjZm) [iElementNum].goObj);
-			(gcGameMng.listObjZm).RemoveAt (iElementNum);
+			Object.Destroy (gcGameMng.listObjZm [iElementNum].goObj);
+			gcGameMng.listObjZm.RemoveAt (iElementNum);
 			break;
 
 		}
