@@ -5,5 +5,5 @@ using UnityEngine;
 /// </summary>
 public interface IAidCallback
 {
-	void CallbackAction( string iJsonParameters );
+	void CallbackAction( string strJsonParameters );
 }

@@ -14,8 +14,8 @@ public class TopScene : MonoBehaviour
 	/// <summary>
 	/// Seconds since the scene started; it is never reset here, so input does not delay the replay.
 	/// </summary>
-	float			iChkIdolTime;
-	float			iIdolTime = 200f;
+	float			fChkIdleTime;
+	float			fIdleTime = 200f;
 
 	void Awake()
 	{
@@ -41,9 +41,9 @@ public class TopScene : MonoBehaviour
 	
 	void Update()
 	{
-		iChkIdolTime += Time.deltaTime;
+		fChkIdleTime += Time.deltaTime;
 		// Once 200 seconds pass, setMoveScene is called again every frame until the scene changes.
-		if ( iChkIdolTime >= iIdolTime )
+		if ( fChkIdleTime >= fIdleTime )
 		{
 			gcAppMng.setMoveScene( "OpeningScene" );
 		}
